@@ -105,8 +105,8 @@ public static class Host
 	}
 
 	/// <summary>
-	/// Runs the given seconds of frames, each ending with a level that a script loaded built, and
-	/// the keys, buttons and wheel of its first frame let go.
+	/// Runs the given seconds of frames; after each, keys and buttons pressed and the wheel are let
+	/// go, and a level that a script loaded is built.
 	/// </summary>
 	static void Frames (float seconds)
 	{
@@ -134,9 +134,10 @@ public static class Host
 			case "key":
 			case "hold":
 				var key = rest.Split (' ');
+				var seconds = words [0] == "key" ? Step : float.Parse (key [1]);
 				Input.down.Add (key [0]);
 				Input.held.Add (key [0]);
-				Frames (words [0] == "key" ? Step : float.Parse (key [1]));
+				Frames (seconds);
 				Input.held.Remove (key [0]);
 				break;
 			case "fire":

@@ -122,8 +122,9 @@ namespace UnityEngine
 		/// </summary>
 		public void Rotate (Vector3 axis, float angle)
 		{
-			var s = MathF.Sin (angle * MathF.PI / 360);
-			rotation *= new Quaternion (axis.x * s, axis.y * s, axis.z * s, MathF.Cos (angle * MathF.PI / 360));
+			var half = angle * MathF.PI / 360;
+			var s = MathF.Sin (half);
+			rotation *= new Quaternion (axis.x * s, axis.y * s, axis.z * s, MathF.Cos (half));
 		}
 
 		public Vector3 TransformDirection (Vector3 direction) => rotation * direction;
