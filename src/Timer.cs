@@ -25,7 +25,7 @@ public class Timer : MonoBehaviour
 		float normTime = secsLeft / maxTime;
 		
 		// Font size at 50 is default
-		float diff = (guiText.fontSize - 50f) / 20f * 20f;
+		float diff = guiText.fontSize - 50f;
 		
 		//Handle secret keypress
 		if (Input.GetKey (KeyCode.F)) {
